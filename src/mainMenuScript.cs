@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 
 public class mainMenuScript : MonoBehaviour
@@ -23,7 +24,27 @@ public class mainMenuScript : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {
+		// Each level cleared in this run (persist.l1 to l6) unlocks the next button; b1 keeps the
+		// scene's state, and buttons are only ever enabled.
 		if (p) {
+			if (p.l1) {
+				b2.GetComponent<Button> ().interactable = true;
+			}
+			if (p.l2) {
+				b3.GetComponent<Button> ().interactable = true;
+			}
+			if (p.l3) {
+				b4.GetComponent<Button> ().interactable = true;
+			}
+			if (p.l4) {
+				b5.GetComponent<Button> ().interactable = true;
+			}
+			if (p.l5) {
+				b6.GetComponent<Button> ().interactable = true;
+			}
+			if (p.l6) {
+				b7.GetComponent<Button> ().interactable = true;
+			}
 		}
 	}
 }
