@@ -60,11 +60,10 @@ public class MissionPass : MonoBehaviour
             // MissionComplete, which Mission2Play reacts to.
             Invoke("SantaAnim", 2f);
             // Advances progress only when this mission is the next unplayed one. The static count
-            // becomes mission+1, while the saved key gets the mission number: playing 3 with count
-            // 2 gives 4 in memory and 3 saved.
+            // and the saved key both get the mission number: playing 3 with count 2 gives 3.
             if (Mission2Play.MissionNoToPlay == MissionsScript.TownMissionCount + 1)
             {
-                MissionsScript.TownMissionCount = Mission2Play.MissionNoToPlay+1;
+                MissionsScript.TownMissionCount = Mission2Play.MissionNoToPlay;
                 PlayerPrefs.SetInt(MissionsScript.TownMissionCountkey, Mission2Play.MissionNoToPlay);
             }
             Invoke("MissionDone", 4f);
@@ -72,9 +71,9 @@ public class MissionPass : MonoBehaviour
         }
         if (obj.gameObject.tag == "Forest Car Collider" && !MissionComplete)
         {
-            if (Mission2Play.MissionNoToPlay == MissionsScript.TownMissionCount + 1)
+            if (Mission2Play.MissionNoToPlay == MissionsScript.ForestMissionCount + 1)
             {
-                MissionsScript.ForestMissionCount = Mission2Play.MissionNoToPlay+1;
+                MissionsScript.ForestMissionCount = Mission2Play.MissionNoToPlay;
                 PlayerPrefs.SetInt(MissionsScript.ForestMissionCountkey, Mission2Play.MissionNoToPlay);
             }
             // Missions 1 and 2 finish on the first delivery; missions 3 to 5 finish here only once
@@ -91,12 +90,13 @@ public class MissionPass : MonoBehaviour
                 Invoke("SantaAnim", 2f);
                 Mission3Part1Complete = false;
                 Mission4Part1Complete = false;
+                Mission5Part1Complete = false;
                 Invoke("MissionDone", 4f);
                 gameObject.SetActive(false);
             }
             // Part 1 of mission 3 resets the clock to 61, swaps in the part 2 objects and turns
             // this trigger off.
-            if (Mission2Play.MissionNoToPlay == 3 && !Mission3Part1Complete)
+            else if (Mission2Play.MissionNoToPlay == 3 && !Mission3Part1Complete)
             {
                 MissionDonePanel.GetComponent<Animation>();
                 MissionDonePanel.GetComponent<Animation>().Play();
@@ -108,7 +108,7 @@ public class MissionPass : MonoBehaviour
             }
             // For missions 4 and 5 this trigger stays active after part 1, with the clock reset to
             // 101 or 91.
-            if (Mission2Play.MissionNoToPlay == 4 && !Mission4Part1Complete)
+            else if (Mission2Play.MissionNoToPlay == 4 && !Mission4Part1Complete)
             {
                 MissionDonePanel.GetComponent<Animation>();
                 MissionDonePanel.GetComponent<Animation>().Play();
@@ -117,7 +117,7 @@ public class MissionPass : MonoBehaviour
                 Mission4Part1.gameObject.SetActive(false);
                 Mission4Part2.gameObject.SetActive(true);
             }
-            if (Mission2Play.MissionNoToPlay == 5 && !Mission5Part1Complete)
+            else if (Mission2Play.MissionNoToPlay == 5 && !Mission5Part1Complete)
             {
                 MissionDonePanel.GetComponent<Animation>();
                 MissionDonePanel.GetComponent<Animation>().Play();

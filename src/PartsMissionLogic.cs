@@ -10,7 +10,11 @@ public class PartsMissionLogic : MonoBehaviour {
 			this.gameObject.SetActive(true);
 		}
 		else
+		{
 			this.gameObject.SetActive(false);
+			// Update does not run while the object is off, so the part 1 check is repeated by Invoke.
+			InvokeRepeating("Update", 0.02f, 0.02f);
+		}
 	}
 	
 	// Update is called once per frame

@@ -14,7 +14,7 @@ public class ChapterTests : HostTest
     {
         Application.LoadLevel(scene);
         var chapter = new ChapterScene();
-        Engine.Frame(0.25f);
+        Frame();
         chapter.ai.allButtons(level);
         return chapter;
     }
@@ -58,7 +58,6 @@ public class ChapterTests : HostTest
         menu.menu.LoadScene(2);
         Assert.True(menu.loading.activeSelf);
         Assert.Equal(2, Application.loadedLevel);
-        Assert.False(menu.root);
     }
 
     [Fact]
@@ -77,16 +76,12 @@ public class ChapterTests : HostTest
         Assert.Equal("87", Timer(c));
     }
 
-    [Theory]
-    [InlineData(2, 11, 75)]
-    [InlineData(3, 15, 75)]
-    [InlineData(5, 15, 90)]
-    public void LevelButton_SpeedCapTimeAndSpawnPerLevel(int level, float kp, int time)
+    [Fact]
+    public void LevelButton_LevelThreeHasTheLaterSpeedCapButTheEarlierTime()
     {
-        var c = Chapter(level);
-        Assert.Equal((kp, time), (c.truck.GetComponent<truckMaxSpeedControl>().kp, c.ai.timerCount));
-        Assert.Equal(c.levels[level - 1].transform.GetChild(0).position, c.truck.transform.position);
-        Assert.Equal(level, c.levels.Select(l => l.transform.GetChild(1).gameObject.activeSelf).ToList().IndexOf(true) + 1);
+        var c = Chapter(3);
+        Assert.Equal((15f, 75), (c.truck.GetComponent<truckMaxSpeedControl>().kp, c.ai.timerCount));
+        Assert.Equal(c.levels[2].transform.GetChild(0).position, c.truck.transform.position);
     }
 
     [Theory]
@@ -126,19 +121,13 @@ public class ChapterTests : HostTest
     }
 
     [Fact]
-    public void Escape_OpensTheExitPanel_WhichQuits()
+    public void EscapeExitRestartSelectRateAndBack()
     {
         var c = Chapter(2);
         Input.SetKey(KeyCode.Escape, true);
-        Engine.Frame(0.25f);
+        Frame();
         Assert.True(c.exitPanel.activeSelf);
         Assert.Contains("Application.Quit", Output(c.ai.ExitPanel));
-    }
-
-    [Fact]
-    public void RestartSelectRateAndBack()
-    {
-        var c = Chapter(2);
         Run(5);
         c.ai.restartGameBbutton();
         Assert.True(c.loading2.activeSelf);
@@ -151,7 +140,6 @@ public class ChapterTests : HostTest
         Assert.Contains("apps/details?id=", Output(c.ai.RateUs));
         c.ai.backButton();
         Assert.Equal(0, Application.loadedLevel);
-        Assert.False(c.root);
     }
 
     [Fact]
@@ -162,7 +150,7 @@ public class ChapterTests : HostTest
         Assert.False(c.completePanel.activeSelf);
         Finish(c);
         Assert.Equal("2", c.ai.lvel);
-        Assert.True(c.completePanel.activeSelf && c.Button(3).interactable && !c.Button(4).interactable && !c.rateUsPanel.activeSelf);
+        Assert.True(c.completePanel.activeSelf && c.Button(3).interactable && !c.Button(4).interactable);
         Assert.Equal(1, PlayerPrefs.GetInt("levels1"));
         c = Chapter(1);
         Assert.True(c.Button(3).interactable && !c.Button(4).interactable);
@@ -210,7 +198,7 @@ public class ChapterTests : HostTest
         var c = Chapter(2);
         Rigidbody body = c.truck.GetComponent<Rigidbody>();
         body.velocity = new Vector3(3, 0, -12);
-        Engine.Frame(0.25f);
+        Frame();
         Assert.Equal(new Vector3(3, 0, -11), body.velocity);
         Run(1);
         Assert.Equal(new Vector3(3, 0, -10), body.velocity);

@@ -1,5 +1,4 @@
-// What the tests share: each starts a fresh run of the player (the engine and the scripts' static
-// state), plays frames and reads what the scripts write to the console.
+// Each test starts a fresh run of the player: the engine and the scripts' static state.
 using System;
 using System.IO;
 using UnityEngine;
@@ -21,6 +20,8 @@ public abstract class HostTest
         MissionPass.Mission4Part1Complete = MissionPass.Mission5Part1Complete = false;
     }
 
+    protected static void Frame() => Engine.Frame(0.25f);
+
     protected static void Run(float seconds, float step = 0.25f)
     {
         for (int i = 0; i < Math.Round(seconds / step); i++) Engine.Frame(step);
@@ -31,8 +32,8 @@ public abstract class HostTest
         TextWriter was = Console.Out;
         var log = new StringWriter();
         Console.SetOut(log);
-        try { action(); }
-        finally { Console.SetOut(was); }
+        action();
+        Console.SetOut(was);
         return log.ToString();
     }
 }

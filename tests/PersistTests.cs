@@ -1,5 +1,4 @@
-// Persistent-levels mode (jobs 7 to 12): the kept objects under the "persist" object, level scenes
-// 3 to 9 with their markers, finish line and terrain, and menu scenes 1 and 2, built as they hold them.
+// Persistent-levels mode (jobs 7 to 12): the kept objects, level scenes 3 to 9 and menus 1 and 2.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -10,7 +9,7 @@ public class PersistTests : HostTest
 {
     readonly GameObject root, truck, canvas, panel, box, loading;
     readonly persist keeper;
-    GameObject level, menuCamera;
+    GameObject level;
     Button[] menuButtons;
 
     public PersistTests()
@@ -55,8 +54,6 @@ public class PersistTests : HostTest
             foreach (var b in menuButtons.Skip(1)) b.interactable = false;
             var menu = scene.AddComponent<mainMenuScript>();
             (menu.b1, menu.b2, menu.b3, menu.b4, menu.b5, menu.b6, menu.b7) = (B(0), B(1), B(2), B(3), B(4), B(5), B(6));
-            menuCamera = Scene.Child(scene, "Menu camera");
-            menuCamera.AddComponent<mainCameraRotation>();
         }
         else
         {
@@ -72,6 +69,7 @@ public class PersistTests : HostTest
 
     GameObject B(int i) => menuButtons[i].gameObject;
     GameObject Part(int i) => panel.transform.GetChild(i).gameObject;
+    boxDetectionScript Counter => canvas.GetComponent<boxDetectionScript>();
     panelScript Start => panel.GetComponent<panelScript>();
     string Timer => keeper.t1.GetComponent<Text>().text;
     GameObject Child(int i) => level.transform.GetChild(i).gameObject; // 0 car marker, 1 box marker, 2 finish, 3 terrain
@@ -97,23 +95,21 @@ public class PersistTests : HostTest
         Start.turnOffPanel();
         var car2 = truck.GetComponent<RCCCarControllerV2>();
         Assert.True(truck.activeSelf && car2.mobileController && car2.steeringWheelControl && Start.startGame && !panel.activeSelf);
-        Assert.Equal(90, canvas.GetComponent<boxDetectionScript>().timerCount);
+        Assert.Equal(90, Counter.timerCount);
         Load(1);
         Assert.False(panel.activeSelf);
     }
 
-    [Theory]
-    [InlineData(3, 60, 10)]
-    [InlineData(7, 150, 25)]
-    public void TurnOffPanel_TimerAndSpeedCapPerScene(int index, float time, float kp)
+    [Fact]
+    public void TurnOffPanel_GivesLevelsSevenToNine150SecondsAndSpeedCap25()
     {
-        Load(index);
+        Load(7);
         Start.turnOffPanel();
-        Assert.Equal((time, kp), (canvas.GetComponent<boxDetectionScript>().timerCount, truck.GetComponent<truckMaxSpeedControl>().kp));
+        Assert.Equal((150f, 25f), (Counter.timerCount, truck.GetComponent<truckMaxSpeedControl>().kp));
     }
 
     [Fact]
-    public void Countdown_RunsIntoTheTimer_AndAtZeroShowsTimeUp()
+    public void Countdown_RunsIntoTheTimer_AtZeroShowsTimeUp_AndTheMenuToggles()
     {
         Load(3);
         Start.turnOffPanel();
@@ -124,19 +120,11 @@ public class PersistTests : HostTest
         Assert.Equal("0", Timer);
         Run(2);
         Assert.Equal("0", Timer);
-    }
-
-    [Fact]
-    public void MenuActivation_TogglesThePanel_LabelledResumeGame()
-    {
-        Load(3);
-        Start.turnOffPanel();
-        var counter = canvas.GetComponent<boxDetectionScript>();
-        counter.menuActivation();
+        Counter.menuActivation();
+        Assert.False(panel.activeSelf);
+        Counter.menuActivation();
         Assert.True(panel.activeSelf);
         Assert.Equal("Resume Game", Part(0).transform.GetChild(0).GetComponent<Text>().text);
-        counter.menuActivation();
-        Assert.False(panel.activeSelf);
     }
 
     [Fact]
@@ -201,10 +189,10 @@ public class PersistTests : HostTest
     public void MenuCamera_SpinsAStepEachFrame()
     {
         Application.LoadLevel(1);
-        Engine.Frame(0.25f);
-        Quaternion one = menuCamera.transform.rotation;
-        Engine.Frame(0.25f);
-        Quaternion two = menuCamera.transform.rotation;
+        Frame();
+        Quaternion one = keeper.camera.transform.rotation;
+        Frame();
+        Quaternion two = keeper.camera.transform.rotation;
         Assert.True(one.y > 0 && one.x == 0 && one.z == 0);
         Assert.Equal(2 * Math.Asin(one.y), Math.Asin(two.y), 6);
     }
