@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's object model (UnityEngine): Object, GameObject, the components
 // the scripts use and the script lifecycle they rely on. Not the engine: no rendering, no physics
-// simulation, no audio. shared/STANDIN.md says what it must do; Engine.cs holds the host hooks.
+// simulation, no audio. README.md names each stand-in; Engine.cs holds the host hooks.
 using System;
 using System.Collections;
 using System.Collections.Generic;
