@@ -21,6 +21,17 @@ public static class Scene
         child.SetActive(active);
         return child;
     }
+
+    /// <summary>The truck as both the chapters and the persistent levels hold it.</summary>
+    public static GameObject Truck(GameObject parent)
+    {
+        GameObject truck = Child(parent, "Truck", "car");
+        truck.AddComponent<Rigidbody>();
+        truck.AddComponent<BoxCollider>();
+        truck.AddComponent<RCCCarControllerV2>();
+        truck.AddComponent<truckMaxSpeedControl>();
+        return truck;
+    }
 }
 
 public class MainMenuScene
@@ -64,11 +75,7 @@ public class ChapterScene
     {
         brains = Scene.Child(root, "Brains", "brains");
         ai = brains.AddComponent<AI>();
-        truck = Scene.Child(root, "Truck", "car");
-        truck.AddComponent<Rigidbody>();
-        truck.AddComponent<BoxCollider>();
-        truck.AddComponent<RCCCarControllerV2>();
-        truck.AddComponent<truckMaxSpeedControl>();
+        truck = Scene.Truck(root);
         truck.AddComponent<collisionDetection>().brains = brains;
         boxes = Scene.Child(root, "Boxes");
         for (int i = 0; i < 2; i++) Scene.Child(boxes, "Box " + i, "box").AddComponent<Rigidbody>();

@@ -17,11 +17,7 @@ public class PersistTests : HostTest
         root = Scene.Root("Persist");
         root.tag = "persist";
         keeper = root.AddComponent<persist>();
-        truck = Scene.Child(root, "Truck", "car");
-        truck.AddComponent<Rigidbody>();
-        truck.AddComponent<BoxCollider>();
-        truck.AddComponent<RCCCarControllerV2>();
-        truck.AddComponent<truckMaxSpeedControl>();
+        truck = Scene.Truck(root);
         canvas = Scene.Child(root, "RCC canvas");
         for (int i = 0; i < 9; i++) Scene.Child(canvas, "Control " + i);
         panel = Scene.Child(canvas, "Main panel", active: false);
