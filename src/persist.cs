@@ -104,11 +104,7 @@ public class persist : MonoBehaviour {
 
             if (bxdetectscrpt != null)
             {
-                if (!bxdetectscrpt.sg)
-                {
-                    again = once();
-                }
-
+                again = once();
             }
         }
 

@@ -24,23 +24,23 @@ public class truckMaxSpeedControl : MonoBehaviour {
 			// x=12 becomes 11. Below kp it is untouched.
 			if(xn>=kp || xn<=-kp){
 				if(xn>0)
-					rbdy.velocity= new Vector3(xn-1,yn,zn);
+					rbdy.velocity= new Vector3(--xn,yn,zn);
 				if(xn<0)
-					rbdy.velocity= new Vector3(xn+1,yn,zn);
+					rbdy.velocity= new Vector3(++xn,yn,zn);
 			}
 			
 			if(yn>=kp || yn<=-kp){
 				if(yn>0)
-					rbdy.velocity= new Vector3(xn,yn-1,zn);
+					rbdy.velocity= new Vector3(xn,--yn,zn);
 				if(yn<0)
-					rbdy.velocity= new Vector3(xn,yn+1,zn);
+					rbdy.velocity= new Vector3(xn,++yn,zn);
 			}
 			
 			if(zn>=kp || zn<=-kp){
 				if(zn>0)
-					rbdy.velocity= new Vector3(xn,yn,zn-1);
+					rbdy.velocity= new Vector3(xn,yn,--zn);
 				if(zn<0)
-					rbdy.velocity= new Vector3(xn,yn,zn+1);
+					rbdy.velocity= new Vector3(xn,yn,++zn);
 			}
 			
 		}

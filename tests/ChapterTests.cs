@@ -197,10 +197,10 @@ public class ChapterTests : HostTest
     {
         var c = Chapter(2);
         Rigidbody body = c.truck.GetComponent<Rigidbody>();
-        body.velocity = new Vector3(3, 0, -12);
+        body.velocity = new Vector3(12, -12, 3);
         Frame();
-        Assert.Equal(new Vector3(3, 0, -11), body.velocity);
+        Assert.Equal(new Vector3(11, -11, 3), body.velocity);
         Run(1);
-        Assert.Equal(new Vector3(3, 0, -10), body.velocity);
+        Assert.Equal(new Vector3(10, -10, 3), body.velocity);
     }
 }

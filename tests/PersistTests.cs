@@ -70,6 +70,12 @@ public class PersistTests : HostTest
     string Timer => keeper.t1.GetComponent<Text>().text;
     GameObject Child(int i) => level.transform.GetChild(i).gameObject; // 0 car marker, 1 box marker, 2 finish, 3 terrain
 
+    void AtMarkers()
+    {
+        Transform car = Child(0).transform;
+        Assert.Equal((car.position, car.rotation, Child(1).transform.position), (truck.transform.position, truck.transform.rotation, box.transform.position));
+    }
+
     void Load(int index)
     {
         Application.LoadLevel(index);
@@ -82,9 +88,7 @@ public class PersistTests : HostTest
         Rigidbody oldBody = box.GetComponent<Rigidbody>();
         Collider oldCollider = box.GetComponent<BoxCollider>();
         Load(5);
-        Transform car = Child(0).transform;
-        Assert.Equal((car.position, car.rotation), (truck.transform.position, truck.transform.rotation));
-        Assert.Equal(Child(1).transform.position, box.transform.position);
+        AtMarkers();
         Assert.True(!oldBody && !oldCollider && box.GetComponent<Rigidbody>() && box.GetComponent<BoxCollider>());
         Assert.True(panel.activeSelf && Part(0).activeSelf && !Part(1).activeSelf);
         truck.SetActive(false);
@@ -171,6 +175,8 @@ public class PersistTests : HostTest
     public void BoxOnTerrain_ReloadsTheLevelAfterOneSecond()
     {
         Load(5);
+        Start.turnOffPanel();
+        box.transform.position = truck.transform.position = new Vector3(500, -20, 400);
         GameObject before = level;
         Child(3).SendMessage("OnCollisionEnter", new Collision(truck));
         Child(3).SendMessage("OnCollisionEnter", new Collision(box));
@@ -179,6 +185,7 @@ public class PersistTests : HostTest
         Run(0.25f);
         Assert.True(!before && level);
         Assert.Equal(5, Application.loadedLevel);
+        AtMarkers();
     }
 
     [Fact]
