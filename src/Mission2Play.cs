@@ -31,9 +31,10 @@ public class Mission2Play : MonoBehaviour
     {
         VehicleNumber = PlayerPrefs.GetInt("SelectedCar", 0);
         // Times are seconds. The first tick comes after 1 s and decrements first, so 31 shows 30.
-        // Mission 1 leaves GameStart unset until GameBegins is called.
+        // Mission 1 clears GameStart, so its clock waits until GameBegins is called.
         if (MissionNoToPlay <= 1)
         {
+            GameManager.GameStart = false;
             Accelerator.gameObject.SetActive(true);
             Brake.gameObject.SetActive(true);
             InfoPanel.gameObject.SetActive(true);
@@ -134,6 +135,7 @@ public class Mission2Play : MonoBehaviour
         // Increments before the reload so the new scene's Start opens the next mission.
         // MissionComplete is cleared so that scene doesn't end at once. Past 5, no branch reloads.
         MissionNoToPlay++;
+        MissionsScript.PartsMission = !TownMissions && MissionNoToPlay >= 3;
         MissionPass.MissionComplete = false;
         Check = true;
         if (MissionNoToPlay <= 1)

@@ -36,12 +36,15 @@ public class MissionPass : MonoBehaviour
 
     }
     /// <summary>
-    /// Runs for any collider. Time is frozen and money is paid before the tag checks: coins × 20
+    /// Only a town or forest car collider counts: time is frozen and money is paid, coins × 20
     /// plus remaining time × 5. For example, 4 coins and 30 s give 80 + 150 = 230.
     /// </summary>
     void OnTriggerEnter(Collider obj)
     {
-        
+        if (obj.gameObject.tag != "Town Car Collider" && obj.gameObject.tag != "Forest Car Collider")
+        {
+            return;
+        }
         GameManager.TimeFreeze = true;
         GameManager.MoneyCounter += GameManager.CoinsCounter * 20 + GameManager.time * 5;
         Debug.Log(GameManager.time);
@@ -94,25 +97,27 @@ public class MissionPass : MonoBehaviour
                 Invoke("MissionDone", 4f);
                 gameObject.SetActive(false);
             }
-            // Part 1 of mission 3 resets the clock to 61, swaps in the part 2 objects and turns
+            // Part 1 of mission 3 restarts the clock from 61, swaps in the part 2 objects and turns
             // this trigger off.
             else if (Mission2Play.MissionNoToPlay == 3 && !Mission3Part1Complete)
             {
                 MissionDonePanel.GetComponent<Animation>();
                 MissionDonePanel.GetComponent<Animation>().Play();
                 GameManager.time = 61;
+                GameManager.TimeFreeze = false;
                 Mission3Part1Complete = true;
                 gameObject.SetActive(false);
                 Mission3Part1.gameObject.SetActive(false);
                 Mission3Part2.gameObject.SetActive(true);
             }
-            // For missions 4 and 5 this trigger stays active after part 1, with the clock reset to
-            // 101 or 91.
+            // For missions 4 and 5 this trigger stays active after part 1, with the clock restarted
+            // from 101 or 91.
             else if (Mission2Play.MissionNoToPlay == 4 && !Mission4Part1Complete)
             {
                 MissionDonePanel.GetComponent<Animation>();
                 MissionDonePanel.GetComponent<Animation>().Play();
                 GameManager.time = 101;
+                GameManager.TimeFreeze = false;
                 Mission4Part1Complete = true;
                 Mission4Part1.gameObject.SetActive(false);
                 Mission4Part2.gameObject.SetActive(true);
@@ -122,6 +127,7 @@ public class MissionPass : MonoBehaviour
                 MissionDonePanel.GetComponent<Animation>();
                 MissionDonePanel.GetComponent<Animation>().Play();
                 GameManager.time = 91;
+                GameManager.TimeFreeze = false;
                 Mission5Part1Complete = true;
                 Mission5Part1.gameObject.SetActive(false);
                 Mission5Part2.gameObject.SetActive(true);

@@ -15,6 +15,7 @@ public class MissionsScript : MonoBehaviour {
 
 	void Start () 
 	{
+		PartsMission=false;
 		TownMissionCount    = PlayerPrefs.GetInt(TownMissionCountkey,0);
 		Debug.Log(TownMissionCount);
 		ForestMissionCount    = PlayerPrefs.GetInt(ForestMissionCountkey,0);

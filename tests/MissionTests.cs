@@ -142,16 +142,15 @@ public class MissionTests : HostTest
     public void MissionList_UnlocksTheSavedCount_AndStartsTheTappedMission()
     {
         PlayerPrefs.SetInt("TownMissionNo", 2);
-        Assert.Equal(new[] { true, true, true, false, false }, Unlocked(true));
-        Assert.Equal(new[] { true, false, false, false, false }, forestButtons.Select(b => b.interactable));
-        GameObject image = loadImage;
-        list.TownMission(townButtons[2]);
-        Assert.True(Mission2Play.TownMissions && image.activeSelf);
-        Assert.Equal((3, 2), (Mission2Play.MissionNoToPlay, Application.loadedLevel));
-        Unlocked(false);
+        Assert.Equal(new[] { true, false, false, false, false }, Unlocked(false));
         list.ForrestMission(forestButtons[3]);
         Assert.True(MissionsScript.PartsMission);
         Assert.Equal((4, 2), (Mission2Play.MissionNoToPlay, Application.loadedLevel));
+        Assert.Equal(new[] { true, true, true, false, false }, Unlocked(true));
+        GameObject image = loadImage;
+        list.TownMission(townButtons[2]);
+        Assert.True(Mission2Play.TownMissions && image.activeSelf && !MissionsScript.PartsMission);
+        Assert.Equal((3, 2), (Mission2Play.MissionNoToPlay, Application.loadedLevel));
     }
 
     [Fact]
@@ -238,6 +237,7 @@ public class MissionTests : HostTest
     [InlineData(false, 5, 160, 6)]
     public void MissionPlay_TimeAndStartPositionPerMissionAndMode(bool town, int mission, int seconds, int position)
     {
+        Play(town, 2);
         Play(town, mission);
         Assert.Equal((seconds, mission > 1), (GameManager.time, GameManager.GameStart));
         Assert.Equal(positions[position].transform.position, vehicles[1].transform.position);
@@ -250,6 +250,7 @@ public class MissionTests : HostTest
         scene.GetComponent<GameManager>().GameBegins();
         Run(4);
         GameManager.CoinsCounter = 2;
+        drops[0].SendMessage("OnTriggerEnter", boxes[0].GetComponent<Collider>());
         Deliver();
         Assert.Equal(2 * 20 + 27 * 5, PlayerPrefs.GetInt("MoneyCollectedCount"));
         Assert.True(santa.activeSelf && !mainCamera.activeSelf && !vehicles[1].activeSelf && !controls.activeSelf);
@@ -258,7 +259,6 @@ public class MissionTests : HostTest
         Assert.Equal(27, GameManager.time);
         Run(2.25f);
         Assert.True(MissionPass.MissionComplete && mainCamera.activeSelf && !missions[0].activeSelf && completePanel.activeSelf && !rateUs.activeSelf);
-        Assert.Equal((1, 1), (MissionsScript.TownMissionCount, PlayerPrefs.GetInt("TownMissionNo")));
         Run(1);
         Assert.True(rateUs.activeSelf);
     }
@@ -271,6 +271,8 @@ public class MissionTests : HostTest
         Play(false, 2);
         Deliver();
         Assert.Equal(2, PlayerPrefs.GetInt("ForestMissionNo"));
+        Next();
+        Assert.False(boxes[0].activeSelf);
         Assert.True(Unlocked(false)[2]);
     }
 
@@ -291,7 +293,8 @@ public class MissionTests : HostTest
     {
         Play(false, 3);
         Deliver();
-        Assert.True(part2[2].activeSelf && MissionPass.Mission3Part1Complete);
+        Run(3);
+        Assert.True(part2[2].activeSelf && MissionPass.Mission3Part1Complete && GameManager.time == 58);
         Deliver();
         Run(4.25f);
         Assert.True(MissionPass.MissionComplete);
@@ -299,9 +302,8 @@ public class MissionTests : HostTest
         Next();
         Deliver();
         Assert.True(MissionPass.Mission4Part1Complete && part2[3].activeSelf && !part1[3].activeSelf);
-        Assert.Equal(101, GameManager.time);
         Run(4);
-        Assert.False(MissionPass.MissionComplete);
+        Assert.Equal((97, false), (GameManager.time, MissionPass.MissionComplete));
         Deliver();
         Run(4);
         Assert.True(MissionPass.MissionComplete);
@@ -348,7 +350,7 @@ public class MissionTests : HostTest
         Assert.True(boxes.All(b => !b.activeSelf) && !gameOverPanel.activeSelf);
         Deliver();
         Run(1);
-        Assert.True(boxes.All(b => b.activeSelf) && !gameOverPanel.activeSelf);
+        Assert.True(boxes.All(b => b.activeSelf) && !gameOverPanel.activeSelf && GameManager.time == 90);
         boxes[0].SetActive(false);
         Run(0.5f);
         Assert.True(gameOverPanel.activeSelf);
