@@ -74,6 +74,7 @@ public class MissionsScript : MonoBehaviour {
 	}
 	public void ForrestMission(Button btn)
 	{
+		Mission2Play.TownMissions=false;
 		if(btn.gameObject.name=="Mission1")
 		{
 			Mission2Play.MissionNoToPlay=1;

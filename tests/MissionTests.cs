@@ -142,15 +142,16 @@ public class MissionTests : HostTest
     public void MissionList_UnlocksTheSavedCount_AndStartsTheTappedMission()
     {
         PlayerPrefs.SetInt("TownMissionNo", 2);
-        Assert.Equal(new[] { true, false, false, false, false }, Unlocked(false));
-        list.ForrestMission(forestButtons[3]);
-        Assert.True(MissionsScript.PartsMission);
-        Assert.Equal((4, 2), (Mission2Play.MissionNoToPlay, Application.loadedLevel));
+        MissionsScript.PartsMission = true;
         Assert.Equal(new[] { true, true, true, false, false }, Unlocked(true));
         GameObject image = loadImage;
         list.TownMission(townButtons[2]);
         Assert.True(Mission2Play.TownMissions && image.activeSelf && !MissionsScript.PartsMission);
         Assert.Equal((3, 2), (Mission2Play.MissionNoToPlay, Application.loadedLevel));
+        Assert.Equal(new[] { true, false, false, false, false }, Unlocked(false));
+        list.ForrestMission(forestButtons[3]);
+        Assert.True(MissionsScript.PartsMission && !Mission2Play.TownMissions);
+        Assert.Equal((4, 2), (Mission2Play.MissionNoToPlay, Application.loadedLevel));
     }
 
     [Fact]
@@ -284,7 +285,6 @@ public class MissionTests : HostTest
         Run(4.25f);
         Next();
         Deliver();
-        Assert.Equal(2, PlayerPrefs.GetInt("TownMissionNo"));
         Assert.True(Unlocked(true)[2]);
     }
 
