@@ -104,7 +104,7 @@ public class ChapterScene
         for (int i = 0; i < 5; i++)
         {
             buttons[i] = Scene.Child(levelMenu, "b" + (i + 1));
-            buttons[i].AddComponent<Button>().interactable = i == 0;
+            buttons[i].AddComponent<Button>();
         }
         records = extra.AddComponent<retainInformation>();
         (records.b1, records.b2, records.b3, records.b4, records.b5) = (buttons[0], buttons[1], buttons[2], buttons[3], buttons[4]);

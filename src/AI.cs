@@ -381,7 +381,7 @@ crbdy=car.GetComponent<Rigidbody>();
 			rccCnvs.SetActive (true);
 			rcccnvscncs.enabled = true;
 			// Full keyboard axis input switches mobile input off.
-			if (Input.GetAxis ("Horizontal") >= 1 || Input.GetAxis ("Vertical") >= 1) {
+			if (Mathf.Abs (Input.GetAxis ("Horizontal")) >= 1 || Mathf.Abs (Input.GetAxis ("Vertical")) >= 1) {
 				carScript.mobileController = false;
 			}
 			x += Time.deltaTime;

@@ -28,7 +28,7 @@ public class boxDetectionScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetAxis ("Horizontal") >= 1 || Input.GetAxis ("Vertical") >= 1) {
+		if (Mathf.Abs (Input.GetAxis ("Horizontal")) >= 1 || Mathf.Abs (Input.GetAxis ("Vertical")) >= 1) {
 			carbrains.mobileController = false;
 		}
 		// sg mirrors panelScript.startGame every frame when that component exists.

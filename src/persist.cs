@@ -149,7 +149,7 @@ public class persist : MonoBehaviour {
             {
                 // Removing and re-adding the Rigidbody drops any velocity carried over from the
                 // previous level.
-                Destroy(component);
+                DestroyImmediate(component);
             }
 
             Destroy(boxCollider);

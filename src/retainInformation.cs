@@ -22,6 +22,10 @@ public class retainInformation : MonoBehaviour {
 
 	void Start () {
 
+		b2.GetComponent<Button>().interactable=false;
+		b3.GetComponent<Button>().interactable=false;
+		b4.GetComponent<Button>().interactable=false;
+		b5.GetComponent<Button>().interactable=false;
 		// "levels"+1 is the key "levels1", used as the sign that records were saved before; on
 		// first run all ten are written as 0.
 		if(PlayerPrefs.HasKey("levels"+1)){
@@ -33,10 +37,6 @@ public class retainInformation : MonoBehaviour {
 
 		}
 		else {
-			b2.GetComponent<Button>().interactable=false;
-			b3.GetComponent<Button>().interactable=false;
-			b4.GetComponent<Button>().interactable=false;
-			b5.GetComponent<Button>().interactable=false;
 			
 			for (int i = 0; i < levelrecord.Length; i++) {
 				PlayerPrefs.SetInt("levels"+i,0);

@@ -29,6 +29,9 @@ namespace UnityEngine
             if (obj) obj.Kill();
         }
 
+        /// <summary>Takes the object out at once, as Destroy does here.</summary>
+        public static void DestroyImmediate(Object obj) => Destroy(obj);
+
         /// <summary>Keeps the root of the target's object through level loads.</summary>
         public static void DontDestroyOnLoad(Object target)
         {

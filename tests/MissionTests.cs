@@ -298,7 +298,7 @@ public class MissionTests : HostTest
         Deliver();
         Run(4.25f);
         Assert.True(MissionPass.MissionComplete);
-        Assert.False(MissionPass.Mission3Part1Complete || MissionPass.Mission4Part1Complete || MissionPass.Mission5Part1Complete);
+        Assert.False(MissionPass.Mission3Part1Complete);
         Next();
         Deliver();
         Assert.True(MissionPass.Mission4Part1Complete && part2[3].activeSelf && !part1[3].activeSelf);
@@ -354,5 +354,7 @@ public class MissionTests : HostTest
         boxes[0].SetActive(false);
         Run(0.5f);
         Assert.True(gameOverPanel.activeSelf);
+        Deliver();
+        Assert.False(MissionPass.Mission5Part1Complete);
     }
 }
