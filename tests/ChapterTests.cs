@@ -1,4 +1,4 @@
-// Chapter mode (jobs 1 to 6): the main menu and chapter scenes as the example builds them.
+// Chapter mode: the main menu and chapter scenes as the example builds them.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

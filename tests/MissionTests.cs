@@ -1,4 +1,4 @@
-// Missions mode (jobs 13 to 20): mission list (scene 1), vehicle shop (2), town (3) and forest (4).
+// Missions mode: mission list (scene 1), vehicle shop (2), town (3) and forest (4).
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Persistent-levels mode (jobs 7 to 12): the kept objects, level scenes 3 to 9 and menus 1 and 2.
+// Persistent-levels mode: the kept objects, level scenes 3 to 9 and menus 1 and 2.
 using System;
 using System.Linq;
 using UnityEngine;

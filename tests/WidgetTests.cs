@@ -1,4 +1,4 @@
-// UI widgets (jobs 21 to 26), called as their slider, button or click would.
+// UI widgets, called as their slider, button or click would.
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
