@@ -16,18 +16,15 @@ public class CarPosition : MonoBehaviour
         VehicleNumber = PlayerPrefs.GetInt("SelectedCar", 0);
         for (int i = 0; i < Vehicles.Length; i++)
         {
-            
+            // Only the chosen vehicle is activated; the others keep whatever state the scene
+            // gave them.
+            if (i == VehicleNumber)
             {
-                // Only the chosen vehicle is activated; the others keep whatever state the scene
-                // gave them.
-                if (i == VehicleNumber)
-                {
-                    Debug.Log("garvozo" + VehicleNumber);
-                    Vehicles[i].gameObject.SetActive(true);
-                    // Delay 0 defers placement through Invoke rather than calling it inline.
-                    Invoke("CarFirstPosition", 0);
-                    break;
-                }
+                Debug.Log("garvozo" + VehicleNumber);
+                Vehicles[i].gameObject.SetActive(true);
+                // Delay 0 defers placement through Invoke rather than calling it inline.
+                Invoke("CarFirstPosition", 0);
+                break;
             }
         }
     }

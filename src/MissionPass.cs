@@ -56,7 +56,6 @@ public class MissionPass : MonoBehaviour
             Vehicle.gameObject.SetActive(false);
             Santa.gameObject.SetActive(true);
             MainCamera.gameObject.SetActive(false);
-            MissionDonePanel.GetComponent<Animation>();
             MissionDonePanel.GetComponent<Animation>().Play();
             // Order: Santa is shown with the main camera off. At 2 s SantaAnim swaps to the
             // children camera. At 4 s MissionDone restores the main camera and sets
@@ -88,7 +87,6 @@ public class MissionPass : MonoBehaviour
                 Vehicle.gameObject.SetActive(false);
                 Santa.gameObject.SetActive(true);
                 MainCamera.gameObject.SetActive(false);
-                MissionDonePanel.GetComponent<Animation>();
                 MissionDonePanel.GetComponent<Animation>().Play();
                 Invoke("SantaAnim", 2f);
                 Mission3Part1Complete = false;
@@ -101,7 +99,6 @@ public class MissionPass : MonoBehaviour
             // this trigger off.
             else if (Mission2Play.MissionNoToPlay == 3 && !Mission3Part1Complete)
             {
-                MissionDonePanel.GetComponent<Animation>();
                 MissionDonePanel.GetComponent<Animation>().Play();
                 GameManager.time = 61;
                 GameManager.TimeFreeze = false;
@@ -114,7 +111,6 @@ public class MissionPass : MonoBehaviour
             // from 101 or 91.
             else if (Mission2Play.MissionNoToPlay == 4 && !Mission4Part1Complete)
             {
-                MissionDonePanel.GetComponent<Animation>();
                 MissionDonePanel.GetComponent<Animation>().Play();
                 GameManager.time = 101;
                 GameManager.TimeFreeze = false;
@@ -124,7 +120,6 @@ public class MissionPass : MonoBehaviour
             }
             else if (Mission2Play.MissionNoToPlay == 5 && !Mission5Part1Complete)
             {
-                MissionDonePanel.GetComponent<Animation>();
                 MissionDonePanel.GetComponent<Animation>().Play();
                 GameManager.time = 91;
                 GameManager.TimeFreeze = false;

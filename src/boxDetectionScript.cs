@@ -23,7 +23,6 @@ public class boxDetectionScript : MonoBehaviour {
 		counter = 0;
 		suddenDeath = "";
 		t1 = suddendeath.GetComponent<Text> ();
-		timerCount = timerCount;
 	}
 	
 	// Update is called once per frame

@@ -8,9 +8,6 @@ public class finishParticleScript : MonoBehaviour {
 	/// </summary>
 	void OnParticleCollision(GameObject other){
 		x = true;
-		if(other.gameObject.tag=="car"){
-			x = true;	
-		}
 	}
 
 }

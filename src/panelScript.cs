@@ -66,7 +66,7 @@ public class panelScript : MonoBehaviour {
         {
             boxx.SetActive(true);
 
-            Rigidbody rigidbody = boxx.gameObject.AddComponent<Rigidbody>();
+            boxx.gameObject.AddComponent<Rigidbody>();
         }
 
         // Timers depend on the build index: 3–4 get 60, 5–6 get 90, and 7–9 get 150 plus kp 25.
@@ -121,10 +121,8 @@ public class panelScript : MonoBehaviour {
      IEnumerator nextFunction()
     {
         yield return new WaitForSeconds(1f);
-        int aux = Application.loadedLevel;
-        aux++;
         // Moves by build index, so levels must sit in build order.
-        Application.LoadLevel(aux);
+        Application.LoadLevel(Application.loadedLevel + 1);
         loadingImg.SetActive(false);
     }
 

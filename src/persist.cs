@@ -49,13 +49,9 @@ public class persist : MonoBehaviour {
     {
         bxdetectscrpt = cnvs.GetComponent<boxDetectionScript>();
 
-        Camera mainCamera;
+        Camera mainCamera = camera.GetComponent<Camera>();
 
-        mainCamera = camera.GetComponent<Camera>();
-
-        mainCameraRotation cameraTilt;
-
-        cameraTilt= camera.GetComponent<mainCameraRotation>();
+        mainCameraRotation cameraTilt = camera.GetComponent<mainCameraRotation>();
 
         // Build indices 1 and 2 are menus, where the start panel stays hidden.
         if (Application.loadedLevel!=1 && Application.loadedLevel!=2)
@@ -66,7 +62,7 @@ public class persist : MonoBehaviour {
 
             if(bxdetectscrpt.sg)
             {
-                Rigidbody rigidbody = bx.gameObject.AddComponent<Rigidbody>();
+                bx.gameObject.AddComponent<Rigidbody>();
             }
 
             // In levels, the camera stays enabled and the tilt script stays off.
@@ -153,15 +149,14 @@ public class persist : MonoBehaviour {
             }
 
             Destroy(boxCollider);
-            bx.transform.position =
-                new Vector3(c_box.transform.position.x, c_box.transform.position.y, c_box.transform.position.z);
+            bx.transform.position = c_box.transform.position;
 
 
           
 
-            BoxCollider newCollider=  bx.gameObject.AddComponent<BoxCollider>();
-             
-            Rigidbody rigidbody = bx.gameObject.AddComponent<Rigidbody>();
+            bx.gameObject.AddComponent<BoxCollider>();
+
+            bx.gameObject.AddComponent<Rigidbody>();
 
         }
         return false;
