@@ -41,13 +41,13 @@ public class AI : MonoBehaviour {
 	public string lvel = "";
 
 	Text display;
-	Rigidbody crbdy;
+	Rigidbody carBody;
 	RCCCarControllerV2 carScript;
 	retainInformation rtInfo;
-	Canvas rcccnvscncs;
+	Canvas drivingCanvas;
 	truckMaxSpeedControl trSpeed;
 
-	float x;
+	float elapsed;
 			
 	void Awake () {
 		AdmobAd.Instance ().LoadInterstitialAd (true);
@@ -71,14 +71,14 @@ public class AI : MonoBehaviour {
 		display = timer.GetComponent<Text>();
 		carScript=car.GetComponent<RCCCarControllerV2>();
 		rtInfo=extra.GetComponent<retainInformation>();
-		rcccnvscncs = rccCnvs.GetComponent<Canvas> ();
+		drivingCanvas = rccCnvs.GetComponent<Canvas> ();
 		// The driving canvas stays disabled until a level starts.
-		rcccnvscncs.enabled = false;
+		drivingCanvas.enabled = false;
 		trSpeed = car.GetComponent<truckMaxSpeedControl>();
 	}
 
 	void Start () {
-crbdy=car.GetComponent<Rigidbody>();
+		carBody=car.GetComponent<Rigidbody>();
 		loadingImg.SetActive (true);
 		StartCoroutine (delay());
 	}
@@ -108,7 +108,7 @@ crbdy=car.GetComponent<Rigidbody>();
 		boxes.transform.GetChild (1).localPosition = new Vector3 (-.67f, 1, -2.49f);
 	
 	    rateUspanel.SetActive (false);
-		rcccnvscncs.enabled = true;
+		drivingCanvas.enabled = true;
 		rccCnvs.SetActive (true);
 
 		sg = true;
@@ -138,7 +138,7 @@ crbdy=car.GetComponent<Rigidbody>();
 		}
 
 		// Clearing the elapsed time makes the countdown start again from timerCount.
-		x = 0;
+		elapsed = 0;
 
 		timer.SetActive (true);
 		carScript.canControl = true;
@@ -167,8 +167,8 @@ crbdy=car.GetComponent<Rigidbody>();
 			}
 		}	
 		assignPosition(lvl);
-		if(crbdy!=null){
-			crbdy.isKinematic=false;
+		if(carBody!=null){
+			carBody.isKinematic=false;
 		}
 		
 		car.SetActive (true);
@@ -233,9 +233,9 @@ crbdy=car.GetComponent<Rigidbody>();
 	public void continueBtn(){
 		sg = true;
 		timer.SetActive (true);
-		rcccnvscncs.enabled = true;
-		if(crbdy!=null){
-			crbdy.isKinematic=false;
+		drivingCanvas.enabled = true;
+		if(carBody!=null){
+			carBody.isKinematic=false;
 		}
 		Rigidbody b1=boxes.transform.GetChild(0).GetComponent<Rigidbody>();
 		Rigidbody b2=boxes.transform.GetChild(1).GetComponent<Rigidbody>();
@@ -265,8 +265,8 @@ crbdy=car.GetComponent<Rigidbody>();
 		b1.isKinematic = true;
 		b2.isKinematic = true;
 
-		if(crbdy!=null){
-			crbdy.isKinematic=true;
+		if(carBody!=null){
+			carBody.isKinematic=true;
 		}
 		sg = false;
 		if (cntlr == 2) {
@@ -379,22 +379,22 @@ crbdy=car.GetComponent<Rigidbody>();
 		}
 		if (sg) {
 			rccCnvs.SetActive (true);
-			rcccnvscncs.enabled = true;
+			drivingCanvas.enabled = true;
 			// Full keyboard axis input switches mobile input off.
 			if (Mathf.Abs (Input.GetAxis ("Horizontal")) >= 1 || Mathf.Abs (Input.GetAxis ("Vertical")) >= 1) {
 				carScript.mobileController = false;
 			}
-			x += Time.deltaTime;
-			// The cast truncates toward zero, so 0 shows for two seconds. With timerCount 75, x of
-			// 74.2 and 75.8 both give 0, and gameOver fires only once x passes 76.
-			counter = (int)(timerCount - x);
+			elapsed += Time.deltaTime;
+			// The cast truncates toward zero, so 0 shows for two seconds. With timerCount 75, elapsed
+			// times of 74.2 and 75.8 both give 0, and gameOver fires only once elapsed passes 76.
+			counter = (int)(timerCount - elapsed);
 			if (counter >= 0) {
 				display.text = counter.ToString();
 			} else {
 				gameOver ();
 			}
 		} else {
-			rcccnvscncs.enabled = false;
+			drivingCanvas.enabled = false;
 		}
 	}
 }

@@ -40,18 +40,18 @@ public class BoxChecker : MonoBehaviour
         if (NumObjsPlaced == 5)
         {
             Collider[] hitColliders = Physics.OverlapSphere(location.position, 2);
-            int k = 0;
+            int boxCount = 0;
             foreach (Collider other in hitColliders)
             {
                 if (other.gameObject.tag == "box")
                 {
-                    k++;
+                    boxCount++;
                 }
             }
 
             // Counts boxes within radius 2 every physics step; losing a box or gaining an extra
             // one ends the game.
-            if (k != NumObjsPlaced)
+            if (boxCount != NumObjsPlaced)
             {
                 Debug.Log(NumObjsPlaced);
                 GameManager.GameOver = true;

@@ -45,12 +45,12 @@ public class boxDetectionScript : MonoBehaviour {
 			carbrains.canControl = true;
 			counter += Time.deltaTime;
 			// Whole seconds left, truncated; e.g. timerCount 60 and counter 12.7 give 47.
-			int x = (int)(timerCount - counter);
-			suddenDeath = x.ToString ();
+			int secondsLeft = (int)(timerCount - counter);
+			suddenDeath = secondsLeft.ToString ();
 			suddendeath.SetActive (true);
 			// On time up, the panel shows child 1 instead of child 0. startGame is cleared so the
 			// countdown stops.
-			if (x <= 0) {
+			if (secondsLeft <= 0) {
 				mainGamePanel.SetActive (true);
 				GameObject d1 = mainGamePanel.transform.GetChild (0).gameObject;
 				GameObject d2 = mainGamePanel.transform.GetChild (1).gameObject;
@@ -66,8 +66,8 @@ public class boxDetectionScript : MonoBehaviour {
 			}
 		} else {
 			// Outside a run, the truck's velocity is zeroed every frame.
-			Rigidbody carBrd = truck.GetComponent<Rigidbody> ();
-			carBrd.velocity=new Vector3(0,0,0);
+			Rigidbody truckBody = truck.GetComponent<Rigidbody> ();
+			truckBody.velocity=new Vector3(0,0,0);
 		}
 
 	}
@@ -76,13 +76,13 @@ public class boxDetectionScript : MonoBehaviour {
 	/// Toggles the panel. On opening, the first child's first child is relabelled "Resume Game".
 	/// </summary>
 	public void menuActivation(){
-		Transform t1 = mainGamePanel.transform.GetChild (0);
-		Transform t2 = t1.GetChild (0);
+		Transform startPart = mainGamePanel.transform.GetChild (0);
+		Transform title = startPart.GetChild (0);
 		if (mainGamePanel.active) {
 			mainGamePanel.SetActive (false);
 		} else {
 			mainGamePanel.SetActive (true);
-			Text t=t2.gameObject.GetComponent<Text> ();
+			Text t=title.gameObject.GetComponent<Text> ();
 			t.text="Resume Game";
 		}
 	}

@@ -1,11 +1,11 @@
 using UnityEngine;
 
 public class collisionDetection : MonoBehaviour {
-	AI ps;
+	AI ai;
 	public GameObject brains;
 	// Use this for initialization
 	void Awake () {
-		ps = brains.GetComponent<AI> ();
+		ai = brains.GetComponent<AI> ();
 	}
 	
 	/// <summary>
@@ -13,7 +13,7 @@ public class collisionDetection : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter (Collision col) {
 		if (col.gameObject.tag == "ground") {
-			ps.gameOver();
+			ai.gameOver();
 		}
 	}
 }

@@ -10,7 +10,7 @@ public class finishLineScript : MonoBehaviour {
 	public GameObject startButton;
 	public GameObject restartButton;
 	panelScript ps;
-	GameObject nnextLevel;
+	GameObject nextLevel;
 	GameObject perst;
 	GameObject rcccanvas;
 	persist persistComponents;
@@ -30,7 +30,7 @@ public class finishLineScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		nnextLevel=mainPanel.transform.GetChild(3).gameObject;
+		nextLevel=mainPanel.transform.GetChild(3).gameObject;
 		rcccanvas.SetActive (true);
 	}
 
@@ -41,9 +41,9 @@ public class finishLineScript : MonoBehaviour {
 			if(ps1!=null){
 				ps1.startGame=false;
 			}
-			// nnextLevel stays null until the first Update has run.
-			if(nnextLevel){
-				nnextLevel.SetActive(true);
+			// nextLevel stays null until the first Update has run.
+			if(nextLevel){
+				nextLevel.SetActive(true);
 			}
 			startButton.SetActive(false);
 			restartButton.SetActive(true);

@@ -13,7 +13,7 @@ public class panelScript : MonoBehaviour {
 
     private truckMaxSpeedControl tspeed;
 
-    private boxDetectionScript bscrpt;
+    private boxDetectionScript boxDetection;
 
     public bool startGame;
     public GameObject boxx;
@@ -25,7 +25,7 @@ public class panelScript : MonoBehaviour {
         carbrains = truck2.GetComponent<RCCCarControllerV2>();
         tspeed = truck2.GetComponent<truckMaxSpeedControl>();
         loadingImg.SetActive(false);
-        bscrpt= rccCanvas.GetComponent<boxDetectionScript>();
+        boxDetection= rccCanvas.GetComponent<boxDetectionScript>();
     }
 
     // Update is called once per frame
@@ -71,20 +71,20 @@ public class panelScript : MonoBehaviour {
 
         // Timers depend on the build index: 3–4 get 60, 5–6 get 90, and 7–9 get 150 plus kp 25.
         // Other indices keep the existing timerCount.
-        int w_lvl = Application.loadedLevel;
+        int level = Application.loadedLevel;
 
-        if (w_lvl == 3 || w_lvl == 4)
+        if (level == 3 || level == 4)
         {
-            bscrpt.timerCount = 60;
+            boxDetection.timerCount = 60;
         }
-        if (w_lvl == 5 || w_lvl == 6)
+        if (level == 5 || level == 6)
         {
-            bscrpt.timerCount = 90;
+            boxDetection.timerCount = 90;
         }
-        if (w_lvl == 7 || w_lvl == 8 || w_lvl == 9)
+        if (level == 7 || level == 8 || level == 9)
         {
             tspeed.kp = 25.0f;
-           bscrpt.timerCount = 150;
+           boxDetection.timerCount = 150;
         }
         this.gameObject.SetActive(false);
 
@@ -93,10 +93,10 @@ public class panelScript : MonoBehaviour {
      public void restartGame()
     {
         loadingImg.SetActive(true);
-        StartCoroutine(rstFunction());
+        StartCoroutine(restartFunction());
     }
 
-    IEnumerator rstFunction()
+    IEnumerator restartFunction()
     {
         // The one-second wait lets the loading image appear before the scene load.
         yield return new WaitForSeconds(1f);
@@ -136,10 +136,10 @@ public class panelScript : MonoBehaviour {
     public void goToForestMenu()
     {
         loadingImg.SetActive(true);
-        StartCoroutine(frstFunction());
+        StartCoroutine(forestMenuFunction());
     }
 
-    IEnumerator frstFunction()
+    IEnumerator forestMenuFunction()
     {
         yield return new WaitForSeconds(1f);
         // Destroys every active object, including the ones kept across loads, so the truck, box

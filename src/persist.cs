@@ -10,7 +10,7 @@ public class persist : MonoBehaviour {
     public GameObject vehicle;
     public GameObject cnvs, t1, bx, camera, dlight,panl;
 
-    private boxDetectionScript bxdetectscrpt;
+    private boxDetectionScript boxDetection;
 
     public int i;
 
@@ -20,7 +20,7 @@ public class persist : MonoBehaviour {
 
     void Awake()
     {
-        bxdetectscrpt = cnvs.GetComponent<boxDetectionScript>();
+        boxDetection = cnvs.GetComponent<boxDetectionScript>();
 
         DontDestroyOnLoad(this);
 
@@ -39,7 +39,7 @@ public class persist : MonoBehaviour {
         again = true;
     }
 
-    void Strart()
+    void Start()
     {
 
     }
@@ -47,7 +47,7 @@ public class persist : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        bxdetectscrpt = cnvs.GetComponent<boxDetectionScript>();
+        boxDetection = cnvs.GetComponent<boxDetectionScript>();
 
         Camera mainCamera = camera.GetComponent<Camera>();
 
@@ -57,10 +57,10 @@ public class persist : MonoBehaviour {
         if (Application.loadedLevel!=1 && Application.loadedLevel!=2)
         {
             // In a level, the panel stays visible until sg is set.
-            if(!bxdetectscrpt.sg)
+            if(!boxDetection.sg)
                 panl.SetActive(true);
 
-            if(bxdetectscrpt.sg)
+            if(boxDetection.sg)
             {
                 bx.gameObject.AddComponent<Rigidbody>();
             }
@@ -96,9 +96,9 @@ public class persist : MonoBehaviour {
         }
         else
         {
-            bxdetectscrpt.counter = 0;
+            boxDetection.counter = 0;
 
-            if (bxdetectscrpt != null)
+            if (boxDetection != null)
             {
                 again = once();
             }
@@ -136,16 +136,16 @@ public class persist : MonoBehaviour {
         if (c_box != null)
         {
 
-            Rigidbody component =  bx.gameObject.GetComponent<Rigidbody>();
+            Rigidbody oldBody =  bx.gameObject.GetComponent<Rigidbody>();
 
             BoxCollider boxCollider = bx.gameObject.GetComponent<BoxCollider>();
 
 
-            if (component != null && boxCollider!=null)
+            if (oldBody != null && boxCollider!=null)
             {
                 // Removing and re-adding the Rigidbody drops any velocity carried over from the
                 // previous level.
-                DestroyImmediate(component);
+                DestroyImmediate(oldBody);
             }
 
             Destroy(boxCollider);

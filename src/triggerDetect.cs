@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class triggerDetect : MonoBehaviour {
 	public GameObject brains;
-	AI br;
+	AI ai;
 	// Use this for initialization
 	void Awake(){
-		br=brains.GetComponent<AI>();
+		ai=brains.GetComponent<AI>();
 	}
 	/// <summary>
 	/// Only objects tagged "car" finish the level.
@@ -13,7 +13,7 @@ public class triggerDetect : MonoBehaviour {
 	void OnTriggerEnter(Collider col){
 
 		if(col.gameObject.tag=="car"){
-			br.levelComplete();
+			ai.levelComplete();
 		}
 	}
 }
