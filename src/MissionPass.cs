@@ -21,7 +21,6 @@ public class MissionPass : MonoBehaviour
     public GameObject Canvas;
     public GameObject MissionDonePanel;
 
-    Animation MissionCompleteAnim;
     GameObject Vehicle;
 
     // Use this for initialization

@@ -29,7 +29,7 @@ public class retainInformation : MonoBehaviour {
 		// "levels"+1 is the key "levels1", used as the sign that records were saved before; on
 		// first run all ten are written as 0.
 		if(PlayerPrefs.HasKey("levels"+1)){
-			for (int i = 0; i < 10; i++) {
+			for (int i = 0; i < levelrecord.Length; i++) {
 			
 				levelrecord[i]=PlayerPrefs.GetInt("levels"+i);
 			}
@@ -161,7 +161,7 @@ public class retainInformation : MonoBehaviour {
 			}
 
 			//Like us-rate us implementation
-			for (int i = 0; i < 10; i++) {
+			for (int i = 0; i < levelrecord.Length; i++) {
 				// Any slot at a nonzero multiple of 4 sets the prompt flag, e.g. 4 or 8 clears,
 				// but not 0 or 5.
 				if(levelrecord[i]%4==0 && levelrecord[i]!=0){
@@ -211,7 +211,7 @@ public class retainInformation : MonoBehaviour {
 		}
 		
 		//Like us-rate us implementation
-		for (int i = 0; i < 10; i++) {
+		for (int i = 0; i < levelrecord.Length; i++) {
 			if(levelrecord[i]%4==0 && levelrecord[i]!=0){
 				
 				likeUsRateUs=true;
